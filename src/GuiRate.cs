@@ -63,6 +63,7 @@ public class GuiRate : MonoBehaviour, IBXListener {
 	void OnPointerDown(Vector3 position)
 	{
 		touched = false;        
+		_ObjectPressed = null;
         Camera[] cams = Camera.allCameras;
         foreach ( Camera camera in cams )
         {
@@ -96,12 +97,12 @@ public class GuiRate : MonoBehaviour, IBXListener {
                     Ray ray = camera.ScreenPointToRay(position);  
                     RaycastHit hit = new RaycastHit();
                     bool result = Physics.Raycast(ray, out hit, 10.0f, Layer);
-                    if (result)
+                    if (result && hit.transform.gameObject == _ObjectPressed)
                     {
                         GameObject go = hit.transform.gameObject;
 
-                        // The button action fires on release, chosen by whatever lies under the
-                        // finger at that moment.
+                        // The button action fires on release over the button that the touch
+                        // pressed.
                         if (go == _btn_No)
                         {
                             goNo();    

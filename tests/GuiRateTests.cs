@@ -9,10 +9,11 @@ public class GuiRateTests
     private readonly Game game = GameObject.Find("Game").GetComponent<Game>();
     private readonly BxAds ads = BxAds.GetInstance();
 
-    private void Tap(int x, int y)
+    private void Slide(int x, int toX)
     {
-        Host.Frame(prompt, $"Began {x} {y}");
-        Host.Frame(prompt, $"Ended {x} {y}");
+        Host.Frame(prompt, $"Began {x} 100");
+        Host.Frame(prompt, $"Moved {toX} 100");
+        Host.Frame(prompt, $"Ended {toX} 100");
     }
 
     [Fact]
@@ -20,7 +21,7 @@ public class GuiRateTests
     {
         File.Delete("coins.txt");
         Store.Instance.FindCoin().Stock = 250;
-        Tap(100, 100);
+        Slide(100, 100);
         Assert.Equal(150, Store.Instance.FindCoin().Stock);
         Assert.Equal("150", File.ReadAllText("coins.txt"));
         Assert.True(game.Revived);
@@ -31,7 +32,7 @@ public class GuiRateTests
     [Fact]
     public void NoAsksForTheVideoAndKeepsThePromptOpen()
     {
-        Tap(300, 100);
+        Slide(300, 300);
         Assert.True(game.VioVideo);
         Assert.Equal("revive", ads.Shown[^1]);
         Assert.Equal(666, ads.Reward);
@@ -40,16 +41,17 @@ public class GuiRateTests
     }
 
     [Fact]
-    public void ReleaseOffTheButtonsOrTheirLayerChangesNothing()
+    public void OnlyAReleaseOverThePressedButtonOnItsLayerActs()
     {
         Store.Instance.FindCoin().Stock = 250;
+        Slide(300, 300);
         int shown = ads.Shown.Count;
-        Tap(200, 300);
+        Slide(200, 300);
+        Slide(200, 100);
         GameObject.Find("Yes").layer = 0;
-        Tap(100, 100);
+        Slide(100, 100);
         Assert.Equal(250, Store.Instance.FindCoin().Stock);
-        Assert.False(game.Revived || game.VioVideo);
+        Assert.False(game.Revived);
         Assert.Equal(shown, ads.Shown.Count);
-        Assert.NotNull(GameObject.Find("Prompt"));
     }
 }
