@@ -77,9 +77,7 @@ public class GuiRate : MonoBehaviour, IBXListener {
                     bool result = Physics.Raycast(ray, out hit, 10.0f, Layer);
                     if (result)
                     {
-                        GameObject go = hit.transform.gameObject;
-
-                        _ObjectPressed = go;
+                        _ObjectPressed = hit.transform.gameObject;
 					}
 	            }
         }  
